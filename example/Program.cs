@@ -79,8 +79,8 @@ public static class Program {
 			if (g.collider2D.enabled && other.collider2D.enabled) g.SendMessage("OnTriggerEnter2D", other.collider2D);
 			break;
 		case "wait":
-			for (int i = 1; i < Math.Round(float.Parse(w[1]) / Time.deltaTime); i++) Engine.Frame();
-			break;
+			for (int i = 0; i < Math.Round(float.Parse(w[1]) / Time.deltaTime); i++) Engine.Frame();
+			return;
 		case "blur":
 			if (w[1] == "refresh") GameObject.Find("blur").GetComponent<PlaneScreen>().refreshBlur();
 			else PlaneScreen.showBlur = w[1] == "on";
