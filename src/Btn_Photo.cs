@@ -25,7 +25,7 @@ public class Btn_Photo : MonoBehaviour {
        screen.ReadPixels(MApplication.instance.viewArea, 0, 0, false);
        screen.Apply();
        StartCoroutine(ScreenshotManager.SaveExisting(screen.EncodeToPNG(),
-                "Coffee Maker Shop" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"), false));}
+                "Coffee Maker Shop" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"), false)); Destroy(screen);}
 
    void PH() {
        GameObject.Find("PhotoSound").GetComponent<MSound>().play();  for (int i = 0; i < 6; i++) {

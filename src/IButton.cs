@@ -53,14 +53,15 @@ public class IButton : MonoBehaviour {
 		});
 	}
 	
+	bool reenabled;
 	void Update()
 	{	
-		if(Game.instance.countCoffe == 0)
+		if(Game.instance.countCoffe == 0 && !reenabled)
 		{
 			if(gameObject.name == "coffee_off")
 			{
-				// Setting 1 makes this re-enable run once per reset to 0.
-				Game.instance.countCoffe = 1;
+				// reenabled makes this run once; the count goes on to -1.
+				reenabled = true;
 				gameObject.collider2D.enabled = true;	
 			}
 		}

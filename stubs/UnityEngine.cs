@@ -109,7 +109,7 @@ namespace UnityEngine {
 	public class WaitForEndOfFrame { }
 	public enum TextureFormat { RGB24 }
 
-	public class Texture2D {
+	public class Texture2D : Object {
 		public int width, height;
 		public Texture2D(int width, int height, TextureFormat format = 0, bool mipmap = true) { this.width = width; this.height = height; }
 		// Nothing is drawn: the screen reads as black.
@@ -138,7 +138,7 @@ namespace UnityEngine {
 		static void Kill(Object obj) {
 			obj.destroyed = true;
 			if (obj is Component c) { c.gameObject.components.Remove(c); return; }
-			GameObject g = (GameObject)obj;
+			if (obj is not GameObject g) return;
 			GameObject.all.Remove(g);
 			g.components.ForEach(x => x.destroyed = true);
 			GameObject.all.Where(x => x.transform.parent == g.transform).ToList().ForEach(Kill);

@@ -81,15 +81,12 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void CoffeeButtonComesBackAtZeroAndWithoutItMinusOnePlaysTheLast() {
+	public void CoffeeButtonComesBackOnceAtZeroAndMinusOnePlaysTheLast() {
 		Do("down coffee_off");
 		for (int i = 0; i < 3; i++) Do("enter grinder coffe", "wait 3");
-		Assert.True(Find("coffee_off").collider2D.enabled && Game.instance.countCoffe == 1);
-		UnityEngine.Object.Destroy(Find("coffee_off"));
-		Engine.Frame();
-		Game.instance.countCoffe = 0;
-		Do("enter grinder coffe", "wait 1.5");
-		Assert.True(Find("empty").renderer.enabled);
+		Assert.True(Find("coffee_off").collider2D.enabled && Game.instance.countCoffe == 0);
+		Do("down coffee_off", "enter grinder coffe", "wait 1.5");
+		Assert.True(!Find("coffee_off").collider2D.enabled && Find("empty").renderer.enabled);
 		Do("wait 4");
 		Assert.False(Find("empty").renderer.enabled);
 	}
