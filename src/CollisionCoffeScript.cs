@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CollisionCoffeScript : MonoBehaviour {
-    GameObject vremper;
+    GameObject cup;
 	void Start () {
 	
 		
@@ -15,18 +15,18 @@ public class CollisionCoffeScript : MonoBehaviour {
             gameObject.collider2D.enabled = false;
             other.collider2D.enabled = false;
          
-            vremper = other.transform.parent.gameObject;
+            cup = other.transform.parent.gameObject;
             // Removing DragAndDrop5 stops dragging while the cup tips.
-            Destroy(vremper.GetComponent<DragAndDrop5>());
+            Destroy(cup.GetComponent<DragAndDrop5>());
            
             GameObject.Find("ZernaSound").GetComponent<MSound>().play();
-            LeanTween.rotateZ(vremper, 50, 1.5f).onComplete = () =>
+            LeanTween.rotateZ(cup, 50, 1.5f).onComplete = () =>
             {
            
                                
                               
-                vremper.GetComponent<MSprite>().src = "img/cup";
-                vremper.transform.localScale = new Vector3(0.6491093f, 0.6491093f);
+                cup.GetComponent<MSprite>().src = "img/cup";
+                cup.transform.localScale = new Vector3(0.6491093f, 0.6491093f);
               
                 // The picture uses the count before the decrement: countCoffe 3 shows cm_3, then
                 // becomes 2.
@@ -59,7 +59,7 @@ public class CollisionCoffeScript : MonoBehaviour {
 
     }
     void DestroiCup() {
-        Destroy(vremper);
+        Destroy(cup);
         gameObject.collider2D.enabled = true;
     }
 	void Update () {
