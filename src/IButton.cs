@@ -12,8 +12,8 @@ public class IButton : MonoBehaviour {
 			gameObject.collider2D.enabled = false;
 			gameObject.GetComponent<MSprite>().src = "img/coffee_on";
 			GameObject.Find("CoffeMachineSound").GetComponent<MSound>().play();
-			// Calls z after two seconds to swap the cup to cup1.
-			Invoke("z", 2);
+			// Calls showCup1 after two seconds to swap the cup to cup1.
+			Invoke("showCup1", 2);
 			Game.instance.obj[4].GetComponent<MAnimatedSprite>().paused = false;
 			Game.instance.obj[4].GetComponent<MAnimatedSprite>().play(1,9,true,delegate {
 				Game.instance.obj[6].GetComponent<MSprite>().src = "img/cup2";
@@ -40,7 +40,7 @@ public class IButton : MonoBehaviour {
 			});
 		}
 	}
-	void z()
+	void showCup1()
 	{
 		Game.instance.obj[6].GetComponent<MSprite>().src = "img/cup1";				
 	}
