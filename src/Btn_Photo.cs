@@ -9,14 +9,14 @@ public class Btn_Photo : MonoBehaviour {
 	
 	}
     void OnMouseDown() {
-        // Assumes netPhoto holds at least six entries. They stay hidden until PH runs one second
+        // Assumes netPhoto holds at least six entries. They stay hidden until afterPhoto runs one second
         // later, so the capture leaves them out.
         for (int i = 0; i < 6; i++) {
             netPhoto[i].renderer.enabled =false;
         }
         Texture2D screen = new Texture2D((int)MApplication.instance.viewArea.width, (int)MApplication.instance.viewArea.height, TextureFormat.RGB24, false);
         StartCoroutine(screenshot(screen));
-        Invoke("PH", 1);
+        Invoke("afterPhoto", 1);
     }
    /// <summary>
    /// ReadPixels waits for the end of the frame so it copies the finished render of viewArea.
@@ -27,7 +27,7 @@ public class Btn_Photo : MonoBehaviour {
        StartCoroutine(ScreenshotManager.SaveExisting(screen.EncodeToPNG(),
                 "Coffee Maker Shop" + System.DateTime.Now.ToString("yyyy-MM-dd-HH-mm-ss"), false)); Destroy(screen);}
 
-   void PH() {
+   void afterPhoto() {
        GameObject.Find("PhotoSound").GetComponent<MSound>().play();  for (int i = 0; i < 6; i++) {
      netPhoto[i].renderer.enabled = true;}             }
 
